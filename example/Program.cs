@@ -1,5 +1,4 @@
-// Plays the engine's part: builds each scene's objects, wires the scripts' fields as the editor would,
-// starts them, and turns one command a line into clicks, collisions and time.
+// Plays the engine's part: builds each scene, wires and starts its scripts, and turns commands into clicks, collisions and time.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -84,7 +83,7 @@ public static class Program
         scene.ForEach(g => g.SendMessage("Start"));
     }
 
-    // Gives each GameObject field an object named after it, hidden unless named in shown, and each AudioClip field a clip.
+    // Each GameObject field gets an object named after it, hidden unless shown; each AudioClip field a clip.
     static T Wire<T>(T script, params string[] shown)
     {
         foreach (var field in typeof(T).GetFields())

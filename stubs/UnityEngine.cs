@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not Unity: only the members the scripts and the example's start call. It prints what a player would see.
+// Stand-in for the Unity engine, not Unity: the members the scripts and the start call. It prints what a player would see.
 using System;
 using System.Collections;
 using System.Collections.Generic;
