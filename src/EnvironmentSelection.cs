@@ -34,18 +34,18 @@ public class EnvironmentSelection : MonoBehaviour
         
             if (levelNum == 1)
             {
-                StartCoroutine(waitforNext11());
+                StartCoroutine(waitforday());
 
             }
 
             else if (levelNum == 2)
             {
-                StartCoroutine(waitforNext12());
+                StartCoroutine(waitfornight());
             }
    
     }
 
-    IEnumerator waitforNext12()
+    IEnumerator waitfornight()
     {
         // The one-second wait keeps the loading panel on screen before the panels swap.
         yield return new WaitForSeconds(1);
@@ -60,7 +60,7 @@ public class EnvironmentSelection : MonoBehaviour
 
     }
 
-    IEnumerator waitforNext11()
+    IEnumerator waitforday()
     {
         yield return new WaitForSeconds(1);
         loading.SetActive(false);
