@@ -87,10 +87,10 @@ public class FinalGameOver : MonoBehaviour {
     {
         AdsController.instance.ShowIntertestial();
         loading.SetActive(true);
-        StartCoroutine(Wait());
+        StartCoroutine(WaitRestart());
     }
 
-    IEnumerator Wait()
+    IEnumerator WaitRestart()
     {
         // The two-second wait keeps the loading panel visible before the scene changes.
         yield return new WaitForSeconds(2);
@@ -102,10 +102,10 @@ public class FinalGameOver : MonoBehaviour {
         AdmobScript.instance.HideBannerView();
         UnityAdsHelper.instance.ShowAd();
         loading.SetActive(true);
-        StartCoroutine(Wait1());
+        StartCoroutine(WaitMainMenu());
     }
 
-    IEnumerator Wait1()
+    IEnumerator WaitMainMenu()
     {
         yield return new WaitForSeconds(2);
         Application.LoadLevel("Main Menu");
@@ -121,11 +121,11 @@ public class FinalGameOver : MonoBehaviour {
             // Level is raised before the load so that scripts reading it on start, such as the
             // checkpoint handler, see the new level.
             PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
-            StartCoroutine(Wait2());
+            StartCoroutine(WaitNext());
         }
     }
 
-    IEnumerator Wait2()
+    IEnumerator WaitNext()
     {
         yield return new WaitForSeconds(2);
         Application.LoadLevel("Scene");
